@@ -41,7 +41,7 @@ public class GamePoolManager : MonoBehaviour
     public float LevelSpeed = 1.5f;
 
     public static bool IsLevelCompleted =false;
-    public FramesAnimationX Waves;
+    public FramesAnimation1 Waves;
 
     public int TotalPoints;
 
@@ -238,7 +238,7 @@ public class GamePoolManager : MonoBehaviour
 	 public void LevelGenration(int lno)
 	{
 		if (lno == -1) {
-                DigitalRuby.BowAndArrow.BowScript.Instance.StoneLimit = 400;
+                SlingDrag.Instance.StoneLimit = 400;
                 Debug.Log ("Timer Level Start");
 				StartCoroutine("TimerClock");
 				StartCoroutine ("TimingLevel");
@@ -250,7 +250,7 @@ public class GamePoolManager : MonoBehaviour
             }
 		if (lno == 1) {
 			LevelBallonLimit = 30;
-                DigitalRuby.BowAndArrow.BowScript.Instance.StoneLimit =30;
+                SlingDrag.Instance.StoneLimit =30;
                 StoneCounterTx1.text = "30";
                 StoneCounterTx2.text = "30";
 
@@ -262,7 +262,7 @@ public class GamePoolManager : MonoBehaviour
 
 		}else if (lno == 2) {
 			LevelBallonLimit = 45;
-                DigitalRuby.BowAndArrow.BowScript.Instance.StoneLimit = 45;
+                SlingDrag.Instance.StoneLimit = 45;
                 StoneCounterTx1.text = "45";
                 StoneCounterTx2.text = "45";
 
@@ -272,7 +272,7 @@ public class GamePoolManager : MonoBehaviour
 
 		}else if (lno == 3) {
 			LevelBallonLimit = 30;
-                DigitalRuby.BowAndArrow.BowScript.Instance.StoneLimit = 30;
+                SlingDrag.Instance.StoneLimit = 30;
                 StoneCounterTx1.text = "30";
                 StoneCounterTx2.text = "30";
 
@@ -282,7 +282,7 @@ public class GamePoolManager : MonoBehaviour
 
 		}else if (lno == 4) {
 			LevelBallonLimit = 45;
-                DigitalRuby.BowAndArrow.BowScript.Instance.StoneLimit = 45;
+                SlingDrag.Instance.StoneLimit = 45;
                 StoneCounterTx1.text = "45";
                 StoneCounterTx2.text = "45";
 
@@ -293,7 +293,7 @@ public class GamePoolManager : MonoBehaviour
 
 		}else if (lno == 5) {
 			LevelBallonLimit = 50;
-                DigitalRuby.BowAndArrow.BowScript.Instance.StoneLimit = 50;
+                SlingDrag.Instance.StoneLimit = 50;
                 StoneCounterTx1.text = "50";
                 StoneCounterTx2.text = "50";
 
@@ -302,7 +302,7 @@ public class GamePoolManager : MonoBehaviour
 
 		}else if (lno == 6) {
 			LevelBallonLimit = 45;
-                DigitalRuby.BowAndArrow.BowScript.Instance.StoneLimit = 45;
+                SlingDrag.Instance.StoneLimit = 45;
                 StoneCounterTx1.text = "45";
                 StoneCounterTx2.text = "45";
 

@@ -8,7 +8,7 @@ using System.Collections;
 public class HelicopterAnimation : MonoBehaviour {
 
 	 public static HelicopterAnimation Instance;
-	 public FramesAnimationX Helicopter;
+	 public FramesAnimation1 Helicopter;
 
 	 public Transform StartPoint1;
 	 public Transform StartPoint2;

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public static class Scenes
+{
+	public static void Register ()
+	{
+	}
+}
