@@ -25,6 +25,22 @@ public abstract class GameTest : IDisposable
 
 	public void Dispose () => Console.SetOut (console);
 
+	/// <summary>Starts the game at the title, as the program does, then loads the scene if one is named.</summary>
+	protected static void Begin (string scene = null)
+	{
+		Host.LoadLevel (0);
+		Host.Frame ();
+		if (scene != null) {
+			Host.LoadLevel (scene);
+			Host.Frame ();
+		}
+	}
+
+	protected static void Click (string name) => Assert.True (Host.Click (name), name + " could not be clicked");
+	protected static GameObject Find (string name) => Host.Find (name);
+	protected static string Text (string name) => Host.Find (name).GetComponent<TextMesh> ().text;
+	protected static bool On (string name) => Host.Find (name).GetComponent<UnityEngine.UI.Button> ().interactable;
+
 	/// <summary>What was printed since the last call.</summary>
 	protected string Printed ()
 	{

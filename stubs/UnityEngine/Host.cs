@@ -33,8 +33,10 @@ namespace UnityEngine
 		/// <summary>Drops every object, the prefs and the clock, as a fresh start.</summary>
 		public static void Reset ()
 		{
-			foreach (var g in Objects)
+			foreach (var g in Objects) {
 				g.destroyed = true;
+				g.components.ForEach (c => c.destroyed = true);
+			}
 			Objects.Clear ();
 			Scripts.Clear ();
 			kept.Clear ();
@@ -214,10 +216,10 @@ namespace UnityEngine
 				loading = false;
 			}
 			Wake (ScriptsOf (Objects.Skip (first)));
+			DestroyPending ();
 			foreach (var m in Scripts.ToList ())
 				if (!m.destroyed && m.gameObject.activeInHierarchy)
 					Call (m, "OnLevelWasLoaded", index);
-			DestroyPending ();
 		}
 
 		static void DestroyPending ()
