@@ -109,15 +109,16 @@ public class FramesAnimation1 : MonoBehaviour {
 		// from RevertToInitialState and once here.
 		SetTextureOfIndex ();
 		indexOfTexture ++;
-		// After the last frame the index wraps to 0 and the object deactivates itself; OnDisable
-		// then stops the animation and cancels pending invokes, so the next enable starts over.
+		// After the last frame the index wraps to 0; a looping animation schedules its next pass,
+		// a one-shot deactivates its object, and OnDisable stops it so the next enable starts over.
 		if (indexOfTexture == textureArray.Length) {
 			indexOfTexture = 0;
 			if (doLoopAnimation) {
 				// A new loop waits the frame delay plus delayBetweenLoop before frame 0.
 				Invoke ("AnimationProcess", (delayBetweenAnimation + (delayBetweenLoop)));
+			} else {
+				gameObject.SetActive (false);
 			}
-			gameObject.SetActive (false);
 		} else {
 			Invoke ("AnimationProcess", delayBetweenAnimation);
 		}

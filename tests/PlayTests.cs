@@ -62,11 +62,9 @@ public class PlayTests : PlayTest
 	public void A_stone_pops_the_balloon_it_meets_and_goes_back_to_the_pool ()
 	{
 		Play (1);
-		var target = WaitFor (() => Balloons ().FirstOrDefault (b => b.transform.position.y > -6));
 		Printed ();
-		Assert.True (ShootAt (target));
-		Host.Wait (1.5f);
-		Assert.False (Shown (target));
+		var target = Shoot (b => true);
+		Assert.True (Popped (target));
 		Assert.Contains ("sound: pop", Printed ());
 		Assert.Equal ("10", Text ("Score"));
 		Assert.Equal (45, SlingDrag.Instance.Freelist.Count);
@@ -77,16 +75,14 @@ public class PlayTests : PlayTest
 	{
 		Play (1);
 		Host.Drag ("Sling", 3, -3);
-		Host.Wait (1);
-		var balloon = Assert.Single (Balloons ());
-		Host.Wait (8.5f);
-		Assert.Single (SlingDrag.Instance.Uselist);
-		Host.Wait (0.5f);
-		Host.Wait (0.1f);
-		Assert.Empty (SlingDrag.Instance.Uselist);
-		Assert.Equal (45, SlingDrag.Instance.Freelist.Count);
-		Assert.False (balloon.activeSelf);
+		int frames = 0;
+		var balloon = WaitFor (() => ++frames > 0 ? Balloons ().FirstOrDefault () : null, 2);
+		WaitFor (() => ++frames > 0 && !balloon.activeSelf ? balloon : null, 6);
 		Assert.Contains (balloon, Pool.FreeList);
+		Assert.Single (SlingDrag.Instance.Uselist);
+		WaitFor (() => ++frames > 0 && SlingDrag.Instance.Uselist.Count == 0 ? Pool : null, 10);
+		Assert.InRange (frames * Host.FrameTime, 9.9f, 10.1f);
+		Assert.Equal (45, SlingDrag.Instance.Freelist.Count);
 		Assert.Equal ("0", Text ("Score"));
 	}
 

@@ -133,6 +133,9 @@ namespace UnityEngine
 			var list = ScriptsOf (Subtree (g));
 			if (value) {
 				Wake (list);
+				foreach (var effect in Subtree (g).Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<ParticleSystem> ()))
+					if (effect.playOnAwake)
+						effect.Play ();
 				return;
 			}
 			foreach (var m in list)

@@ -53,6 +53,8 @@ namespace UnityEngine
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying;
+		/// <summary>Plays when its object becomes active.</summary>
+		public bool playOnAwake = true;
 		public void Play () => isPlaying = true;
 
 		public void Stop (bool withChildren = true)
