@@ -17,7 +17,7 @@ public class PauseController : MonoBehaviour {
 		{
 			Instance = this;
 		}
-		 
+		isPause=false;//a new play area starts unpaused, also after leaving a paused one
 		SetSoundTexture();
 
 	}

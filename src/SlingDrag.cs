@@ -102,9 +102,8 @@ public class SlingDrag : MonoBehaviour
 								Freelist.RemoveAt (0);
 								Uselist.Add (Stone);
 								Stone.SetActive (true);
-								if (IsPowerStone) {//If it is special power stone then making it power starone
-										Stone.GetComponent<CollisionController> ().IsPowerStone = true;
-								}
+								//Only a stone fired as special power stone is a power stone; a reused one is not
+								Stone.GetComponent<CollisionController> ().IsPowerStone = IsPowerStone;
 								// BackToPool leaves stones kinematic, and kinematic bodies ignore
 								// AddRelativeForce, so this must come before the force.
 								Stone.GetComponent<Rigidbody> ().isKinematic = false;

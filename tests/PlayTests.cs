@@ -163,7 +163,8 @@ public class PlayTests : PlayTest
 		Assert.Equal ("LevelSelection", Application.loadedLevelName);
 		Assert.Equal (1, Time.timeScale);
 		Play (1);
-		Click ("Pause");
+		Host.Key (KeyCode.Escape);
+		Assert.NotNull (Find ("PauseScreen"));
 		Click ("PauseHome");
 		Assert.Equal ("Title_Scene", Application.loadedLevelName);
 		Assert.Equal (1, Time.timeScale);

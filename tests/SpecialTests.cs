@@ -135,6 +135,22 @@ public class SpecialTests : PlayTest
 	}
 
 	[Fact]
+	public void A_power_stone_fired_again_from_the_pool_is_a_plain_stone ()
+	{
+		PlayerPrefs.SetInt ("PowerStones", 1);
+		Play (-1);
+		Click ("PowerStone");
+		Host.Drag ("Sling", 3, -3);
+		var stone = SlingDrag.Instance.Uselist.Single ();
+		Assert.True (stone.GetComponent<CollisionController> ().IsPowerStone);
+		WaitFor (() => SlingDrag.Instance.Freelist.Contains (stone) ? stone : null, 11);
+		for (int shots = 0; shots < 50 && !SlingDrag.Instance.Uselist.Contains (stone); shots++)
+			Host.Drag ("Sling", 3, -3);
+		Assert.Contains (stone, SlingDrag.Instance.Uselist);
+		Assert.False (stone.GetComponent<CollisionController> ().IsPowerStone);
+	}
+
+	[Fact]
 	public void A_power_balloon_scores_fifty ()
 	{
 		Play (6);

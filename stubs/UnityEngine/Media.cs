@@ -17,7 +17,7 @@ namespace UnityEngine
 		public int width, height;
 	}
 
-	public enum TextureFormat { ARGB32, RGB24 }
+	public enum TextureFormat { RGB24 }
 
 	public class Texture2D : Texture
 	{
@@ -99,7 +99,6 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
-		public bool orthographic = true;
 
 		public static Camera main {
 			get {
@@ -159,15 +158,13 @@ namespace UnityEngine
 		public static float timeScale = 1;
 	}
 
-	public class YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction { }
+	public class WaitForEndOfFrame { }
 
 	public static class Debug
 	{

@@ -108,8 +108,6 @@ namespace UnityEngine
 			Host.Objects.Add (this);
 		}
 
-		public GameObject () : this ("New Game Object") { }
-
 		internal Component Attach (Component c)
 		{
 			c.gameObject = this;
@@ -121,7 +119,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get => activeSelfField; internal set => activeSelfField = value; }
 		public bool activeInHierarchy => !destroyed && activeSelfField && (transform.parent is null || transform.parent.gameObject.activeInHierarchy);
-		public GameObject gameObject => this;
 
 		public void SetActive (bool value) => Host.SetActive (this, value);
 
@@ -223,11 +220,8 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (string methodName) =>
 			Host.StartCoroutine (this, (IEnumerator)Host.Call (this, methodName), methodName);
 		public void StopCoroutine (string methodName) => Host.StopCoroutines (this, methodName);
-		public void StopAllCoroutines () => Host.StopCoroutines (this, null);
 		public void Invoke (string methodName, float time) => Host.Invoke (this, methodName, time);
 		public void CancelInvoke (string methodName) => Host.CancelInvoke (this, methodName);
-		public void CancelInvoke () => Host.CancelInvoke (this, null);
 		public bool IsInvoking (string methodName) => Host.IsInvoking (this, methodName);
-		public static void print (object message) => Debug.Log (message);
 	}
 }
