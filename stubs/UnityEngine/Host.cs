@@ -292,7 +292,7 @@ namespace UnityEngine
 		internal static void Invoke (MonoBehaviour owner, string name, float delay) => invokes.Add ((owner, name, time + delay, frameCount));
 
 		internal static void CancelInvoke (MonoBehaviour owner, string name) =>
-			invokes.RemoveAll (i => ReferenceEquals (i.owner, owner) && (name == null || i.name == name));
+			invokes.RemoveAll (i => ReferenceEquals (i.owner, owner) && i.name == name);
 
 		internal static bool IsInvoking (MonoBehaviour owner, string name) =>
 			invokes.Any (i => ReferenceEquals (i.owner, owner) && i.name == name);

@@ -9,7 +9,6 @@ namespace UnityEngine
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public float magnitude => (float)Math.Sqrt (x * x + y * y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
-		public static implicit operator Vector3 (Vector2 v) => new Vector3 (v.x, v.y, 0);
 		public override string ToString () => $"({x:0.00}, {y:0.00})";
 	}
 
