@@ -28,6 +28,15 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void A_locked_theme_is_refused_right_after_its_scene_loads ()
+	{
+		Begin ();
+		Click ("Play");
+		Assert.False (Host.Click ("Theme4"));
+		Assert.Contains ("Theme4 is off", Printed ());
+	}
+
+	[Fact]
 	public void Sound_button_mutes_and_unmutes_and_saves_the_choice ()
 	{
 		Begin ();
@@ -151,7 +160,6 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt ("l3", 1);
 		Click ("Back");
 		Click ("Levels");
-		Host.Frame ();
 		Assert.Contains ("ad: interstitial", Printed ());
 		Assert.True (On ("Level1") && On ("Level3"));
 		Assert.False (On ("Level2") || On ("Level4") || On ("Level6"));
@@ -182,7 +190,6 @@ public class MenuTests : GameTest
 		var first = SoundManager.Instance;
 		Click ("Play");
 		Click ("Home");
-		Host.Frame ();
 		Assert.Single (Object.FindObjectsOfType<SoundManager> ());
 		Assert.Same (first, SoundManager.Instance);
 		Printed ();

@@ -333,12 +333,14 @@ namespace UnityEngine
 			RunCoroutines ();
 			endOfFrame = false;
 			DestroyPending ();
+			Input.EndFrame ();
 			if (pendingLoad != null) {
 				var level = pendingLoad;
 				pendingLoad = null;
 				LoadLevel (level);
+				// As in the engine, no input reaches the new scene before its first frame, with its Start messages.
+				Frame ();
 			}
-			Input.EndFrame ();
 		}
 	}
 }
