@@ -29,11 +29,8 @@ public abstract class GameTest : IDisposable
 	protected static void Begin (string scene = null)
 	{
 		Host.LoadLevel (0);
-		Host.Frame ();
-		if (scene != null) {
+		if (scene != null)
 			Host.LoadLevel (scene);
-			Host.Frame ();
-		}
 	}
 
 	protected static void Click (string name) => Assert.True (Host.Click (name), name + " could not be clicked");

@@ -10,7 +10,6 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt ("Sound", 0);
 		Begin ();
 		Host.LoadLevel (0);
-		Host.Frame ();
 		string printed = Printed ();
 		Assert.Contains ("ad: banner " + UI_Controller.BannerAdId, printed);
 		Assert.Contains (": Balloon Shooter: ", printed);
@@ -20,18 +19,11 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void Play_opens_the_theme_choice ()
+	public void Play_opens_the_theme_choice_where_a_locked_theme_is_refused_at_once ()
 	{
 		Begin ();
 		Click ("Play");
 		Assert.Equal ("ThemeSelection", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void A_locked_theme_is_refused_right_after_its_scene_loads ()
-	{
-		Begin ();
-		Click ("Play");
 		Assert.False (Host.Click ("Theme4"));
 		Assert.Contains ("Theme4 is off", Printed ());
 	}
@@ -142,7 +134,6 @@ public class MenuTests : GameTest
 		Assert.Equal ("LevelSelection", Application.loadedLevelName);
 		PlayerPrefs.SetInt ("OneMin", 1);
 		Host.LoadLevel ("ModeSelection");
-		Host.Frame ();
 		Click ("OneMinute");
 		Assert.Equal (-1, LevelScreen.LevelNo);
 		Assert.Equal ("PlayArea", Application.loadedLevelName);

@@ -14,7 +14,6 @@ public abstract class PlayTest : GameTest
 		Begin ("LevelSelection");
 		LevelScreen.LevelNo = level;
 		Host.LoadLevel ("PlayArea");
-		Host.Frame ();
 	}
 
 	protected static bool Shown (GameObject g) => g.activeInHierarchy && g.GetComponent<Renderer> ().enabled;

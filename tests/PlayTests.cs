@@ -10,7 +10,6 @@ public class PlayTests : PlayTest
 		ThemeManager.CurrentTheme = 1;
 		Begin ("LevelSelection");
 		Click ("Level1");
-		Host.Frame ();
 		Assert.Equal ("PlayArea", Application.loadedLevelName);
 		Assert.NotNull (Find ("Theme2"));
 		Assert.Null (Find ("Theme1"));
@@ -181,12 +180,10 @@ public class PlayTests : PlayTest
 		Assert.Contains ("share: Balloon Shooter https://apps.example/details?id=com.example.balloonshooter 1280x720 image", Printed ());
 		var old = Pool;
 		Click ("Next");
-		Host.Frame ();
 		Assert.Equal (2, LevelScreen.LevelNo);
 		Assert.True (Pool != old && Pool.HitCounter == 0);
 		Pool.CheckLevelCompletion ();
 		Click ("Retry");
-		Host.Frame ();
 		Assert.Equal (2, LevelScreen.LevelNo);
 		Assert.False (GamePoolManager.IsLevelCompleted);
 		Assert.Null (Find ("LevelFailed"));
@@ -207,7 +204,8 @@ public class PlayTests : PlayTest
 		float x = Find ("Cloud").transform.position.x;
 		Host.Wait (1);
 		Assert.True (Find ("Cloud").transform.position.x > x);
-		Assert.Equal (new Vector2 (0, -15).ToString (), ((Vector2)Find ("Ground").transform.position).ToString ());
+		var ground = Find ("Ground").transform.position;
+		Assert.Equal (new Vector3 (0, -15, ground.z).ToString (), ground.ToString ());
 		var body = new GameObject ("Crate");
 		body.transform.position = new Vector3 (0, -12, 0);
 		body.AddComponent<Rigidbody> ();

@@ -95,7 +95,6 @@ public class SpecialTests : PlayTest
 		PlayerPrefs.SetInt ("OneMin", 1);
 		Begin ("ModeSelection");
 		Click ("OneMinute");
-		Host.Frame ();
 		Assert.NotNull (Find ("Clock"));
 		var first = WaitFor (() => Balloons ().FirstOrDefault (), 2);
 		Assert.Equal (400, SlingDrag.Instance.StoneLimit);

@@ -114,11 +114,10 @@ namespace UnityEngine
 				Show (child.gameObject, indent + "  ");
 		}
 
-		/// <summary>Loads scene 0 and runs its first frame, then one command a line until quit or the end of input.</summary>
+		/// <summary>Loads scene 0, then runs one command a line until quit or the end of input.</summary>
 		public static void Run (TextReader input)
 		{
 			LoadLevel (0);
-			Frame ();
 			string line;
 			while (!QuitRequested && (line = input.ReadLine ()) != null)
 				Command (line);

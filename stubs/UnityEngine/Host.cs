@@ -198,7 +198,10 @@ namespace UnityEngine
 
 		internal static void RequestLoad (object level) => pendingLoad = level;
 
-		/// <summary>Destroys all but the kept roots, builds the scene and sends its first messages.</summary>
+		/// <summary>
+		/// Destroys all but the kept roots, builds the scene, sends its first messages and runs its first
+		/// frame: as in the engine, no input reaches a scene before its Start messages.
+		/// </summary>
 		public static void LoadLevel (object level)
 		{
 			int index = level is int i ? i : scenes.FindIndex (s => s.name == (string)level);
@@ -223,6 +226,7 @@ namespace UnityEngine
 			foreach (var m in Scripts.ToList ())
 				if (!m.destroyed && m.gameObject.activeInHierarchy)
 					Call (m, "OnLevelWasLoaded", index);
+			Frame ();
 		}
 
 		static void DestroyPending ()
@@ -338,8 +342,6 @@ namespace UnityEngine
 				var level = pendingLoad;
 				pendingLoad = null;
 				LoadLevel (level);
-				// As in the engine, no input reaches the new scene before its first frame, with its Start messages.
-				Frame ();
 			}
 		}
 	}

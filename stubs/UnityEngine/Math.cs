@@ -9,14 +9,12 @@ namespace UnityEngine
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
 		public float magnitude => (float)Math.Sqrt (x * x + y * y);
 		public static Vector2 operator - (Vector2 a, Vector2 b) => new Vector2 (a.x - b.x, a.y - b.y);
-		public override string ToString () => $"({x:0.00}, {y:0.00})";
 	}
 
 	public struct Vector3
 	{
 		public float x, y, z;
 		public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-		public Vector3 (float x, float y) : this (x, y, 0) { }
 		public static Vector3 zero => new Vector3 (0, 0, 0);
 		public static Vector3 one => new Vector3 (1, 1, 1);
 		public float magnitude => (float)Math.Sqrt (x * x + y * y + z * z);
@@ -26,7 +24,6 @@ namespace UnityEngine
 		public static Vector3 operator / (Vector3 a, float d) => new Vector3 (a.x / d, a.y / d, a.z / d);
 		public static Vector3 Scale (Vector3 a, Vector3 b) => new Vector3 (a.x * b.x, a.y * b.y, a.z * b.z);
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp (t, 0, 1);
-		public static implicit operator Vector2 (Vector3 v) => new Vector2 (v.x, v.y);
 		public override string ToString () => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
