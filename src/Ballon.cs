@@ -25,7 +25,7 @@ public class Ballon : MonoBehaviour {
 	}
 	public void PowerEffect(){
 		GetComponent<Renderer>().enabled = false;
-		gameObject.GetComponent<Collider>().enabled=false;
+		gameObject.GetComponent<Collider2D>().enabled=false;
 		GamePoolManager.Instance.PointCounter (MyPoint);
 		if (IsBomb == false) {
 			Ps.Play ();

@@ -558,7 +558,7 @@ public class GamePoolManager : MonoBehaviour
 
             if (i % 6 == 0 && i != 0)
             {
-                if(i%6==0 || i % 18 == 0 || i % 30 == 0)
+                if(i == 6 || i % 18 == 0 || i % 30 == 0)
                 {
                     int rndomnos = Random.Range(0, PowerBallonFreeList.Count - 1);
                     g1 = PowerBallonFreeList[rndomnos];
@@ -726,7 +726,7 @@ public class GamePoolManager : MonoBehaviour
             if (i % 6 == 0 && i != 0)
             {
 
-                if (i % 6 == 0 || i % 18 == 0 || i % 30 == 0)
+                if (i == 6 || i % 18 == 0 || i % 30 == 0)
                 {
                     int rndomnos = Random.Range(0, PowerBallonFreeList.Count - 1);
                     g1 = PowerBallonFreeList[rndomnos];

@@ -167,9 +167,9 @@ public class ShopScreen : MonoBehaviour {
 		i++;
 		PlayerPrefs.SetInt("PowerStones",i);
 		PlayerPrefs.Save();
-		// The delayed checkForLock reloads the cached totals from prefs and refreshes the buttons,
-		// so a second tap within 0.2 s uses the stale cache.
-		Invoke("checkForLock",0.2f);
+		// checkForLock reloads the cached totals from prefs and refreshes the buttons at once,
+		// so a second tap cannot spend a balance that is already gone.
+		checkForLock();
 	}
 	
 	public void Theme2Unlock()
@@ -181,7 +181,7 @@ public class ShopScreen : MonoBehaviour {
 		Theme2BuyButton.interactable = false;
 		PlayerPrefs.SetInt("t2",1);
 		PlayerPrefs.Save();
-		Invoke("checkForLock",0.2f);
+		checkForLock();
 
 	}
 	
@@ -193,7 +193,7 @@ public class ShopScreen : MonoBehaviour {
 		Theme3BuyButton.interactable = false;
 		PlayerPrefs.SetInt("t3",1);
 		PlayerPrefs.Save();
-		Invoke("checkForLock",0.2f);
+		checkForLock();
 	}
 	
 	public void Theme4Unlock()
@@ -204,7 +204,7 @@ public class ShopScreen : MonoBehaviour {
 		Theme4BuyButton.interactable = false;
 		PlayerPrefs.SetInt("t4",1);
 		PlayerPrefs.Save();
-		Invoke("checkForLock",0.2f);	
+		checkForLock();	
 	}
 	
 	public void OneMinuteUnlock()
@@ -215,6 +215,6 @@ public class ShopScreen : MonoBehaviour {
 		OneminBuyButton.interactable = false;
 		PlayerPrefs.SetInt("OneMin",1);
 		PlayerPrefs.Save();
-		Invoke("checkForLock",0.2f);
+		checkForLock();
 	}
 }

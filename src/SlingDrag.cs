@@ -105,10 +105,10 @@ public class SlingDrag : MonoBehaviour
 								//Only a stone fired as special power stone is a power stone; a reused one is not
 								Stone.GetComponent<CollisionController> ().IsPowerStone = IsPowerStone;
 								// BackToPool leaves stones kinematic, and kinematic bodies ignore
-								// AddRelativeForce, so this must come before the force.
+								// AddForce, so this must come before the force.
 								Stone.GetComponent<Rigidbody> ().isKinematic = false;
 								// Force grows with pull length: a 4-unit pull gives a force of 80.
-								Stone.GetComponent<Rigidbody> ().AddRelativeForce (Dir * 20.0f);
+								Stone.GetComponent<Rigidbody> ().AddForce (Dir * 20.0f);
 								DummyStone.SetActive (false);
 								// Hides the dummy stone for 0.25 s so it does not overlap the
 								// stone just fired.

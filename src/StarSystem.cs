@@ -45,6 +45,7 @@ public class StarSystem : MonoBehaviour {
 	/// </summary>
 	public void ShowStar(int numOfStar)
 	{
+		StopAllCoroutines ();
 		if (numOfStar == 0) {
 			StartCoroutine (StarAnimation (0));
 	

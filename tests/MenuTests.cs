@@ -94,11 +94,11 @@ public class MenuTests : GameTest
 		Click ("BuyPowerStone");
 		Assert.Equal (0, PlayerPrefs.GetInt ("TotalCrystal"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("PowerStones"));
-		Assert.True (On ("BuyPowerStone"));
+		Assert.False (Host.Click ("BuyPowerStone"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("TotalCrystal"));
 		Host.Wait (0.3f);
 		Assert.False (On ("BuyPowerStone") || On ("BuyOneMinute"));
 		Assert.Equal ("0", Text ("Crystals"));
-		Assert.False (Host.Click ("BuyPowerStone"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("PowerStones"));
 		Click ("BuyTheme2");
 		Assert.Equal (0, PlayerPrefs.GetInt ("TotalPoints"));

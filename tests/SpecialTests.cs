@@ -14,10 +14,13 @@ public class SpecialTests : PlayTest
 		return seen.Count;
 	}
 
-	[Fact]
-	public void A_bomb_explodes_and_the_level_is_judged_a_second_later ()
+	[Theory]
+	[InlineData (4)]
+	[InlineData (5)]
+	[InlineData (6)]
+	public void A_bomb_explodes_and_the_level_is_judged_a_second_later (int level)
 	{
-		Play (5);
+		Play (level);
 		Printed ();
 		var bomb = Shoot (b => b.GetComponent<Ballon> ().IsBomb);
 		var explosion = WaitFor (() => Find ("Explosion"), 4);
@@ -123,7 +126,9 @@ public class SpecialTests : PlayTest
 		Assert.Equal (1, PlayerPrefs.GetInt ("PowerStones"));
 		Assert.True (SlingDrag.Instance.IsPowerStone);
 		Assert.NotNull (Shoot (b => true));
+		var shown = Balloons ();
 		WaitFor (() => Pool.HitCounter > 0 ? Pool : null, 4);
+		Assert.All (shown.Where (b => b.activeSelf), b => Assert.False (b.GetComponent<Collider2D> ().enabled));
 		Assert.DoesNotContain (Balloons (), b => b.transform.position.y > -6.5f);
 		Assert.True (Pool.HitCounter >= 2);
 		Assert.Equal ((10 * Pool.HitCounter).ToString (), Text ("Score"));

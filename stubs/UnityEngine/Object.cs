@@ -219,6 +219,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine (string methodName) =>
 			Host.StartCoroutine (this, (IEnumerator)Host.Call (this, methodName), methodName);
 		public void StopCoroutine (string methodName) => Host.StopCoroutines (this, methodName);
+		public void StopAllCoroutines () => Host.StopCoroutines (this, null);
 		public void Invoke (string methodName, float time) => Host.Invoke (this, methodName, time);
 		public void CancelInvoke (string methodName) => Host.CancelInvoke (this, methodName);
 		public bool IsInvoking (string methodName) => Host.IsInvoking (this, methodName);

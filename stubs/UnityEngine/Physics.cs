@@ -13,11 +13,11 @@ namespace UnityEngine
 		public Vector3 velocity;
 		[NonSerialized] Vector3 force;
 
-		/// <summary>A force in the body's own axes (its rotation is not modelled), applied at the next step.</summary>
-		public void AddRelativeForce (Vector3 relativeForce)
+		/// <summary>A force in world axes, applied at the next step.</summary>
+		public void AddForce (Vector3 worldForce)
 		{
 			if (!isKinematic)
-				force += relativeForce;
+				force += worldForce;
 		}
 
 		internal void Step (float dt)
