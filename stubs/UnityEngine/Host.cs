@@ -134,8 +134,7 @@ namespace UnityEngine
 			if (value) {
 				Wake (list);
 				foreach (var effect in Subtree (g).Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<ParticleSystem> ()))
-					if (effect.playOnAwake)
-						effect.Play ();
+					effect.Play ();
 				return;
 			}
 			foreach (var m in list)

@@ -49,15 +49,14 @@ namespace UnityEngine
 		public void SetWidth (float start, float end) { }
 	}
 
+	/// <summary>Plays when its object becomes active.</summary>
 	[RequireComponent (typeof(Renderer))]
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying;
-		/// <summary>Plays when its object becomes active.</summary>
-		public bool playOnAwake = true;
 		public void Play () => isPlaying = true;
 
-		public void Stop (bool withChildren = true)
+		public void Stop (bool withChildren)
 		{
 			isPlaying = false;
 			if (withChildren)
