@@ -28,7 +28,7 @@ public class GamePoolManager : MonoBehaviour
 
 	public Transform SpwanPoint3;
 	public Transform EndPoint3;
-	GameObject g1 =null;
+	GameObject spawnedBalloon =null;
     public GameObject[] Themes;
 	public int Clocktime;
 	public TextMesh TimerText;
@@ -114,9 +114,9 @@ public class GamePoolManager : MonoBehaviour
 			for(int i=0;i<8;i++){
 				GameObject tampballon =GameObject.Instantiate(BaloonPrefab[k]) as GameObject;
 				tampballon.GetComponent<Renderer>().material.mainTexture = TexBaloon[i];
-				Vector2 _s  	= new Vector2 (TexBaloon[i].width, TexBaloon[i].height);
+				Vector2 size  	= new Vector2 (TexBaloon[i].width, TexBaloon[i].height);
 				Vector3 _scale 	= tampballon.transform.localScale;
-				_scale.x 	= (_s.x/_s.y)*_scale.y;
+				_scale.x 	= (size.x/size.y)*_scale.y;
 				tampballon.transform.localScale = _scale;
 				if(i==7){
 					BombFreeList.Add(tampballon);
@@ -152,9 +152,9 @@ public class GamePoolManager : MonoBehaviour
         {
             GameObject tampballon = GameObject.Instantiate(BaloonPrefab[0]) as GameObject;
             tampballon.GetComponent<Renderer>().material.mainTexture = PowerBallon;
-            Vector2 _s = new Vector2(PowerBallon.width, PowerBallon.height);
+            Vector2 size = new Vector2(PowerBallon.width, PowerBallon.height);
             Vector3 _scale = tampballon.transform.localScale;
-            _scale.x = (_s.x / _s.y) * _scale.y;
+            _scale.x = (size.x / size.y) * _scale.y;
             tampballon.transform.localScale = _scale;
             PowerBallonFreeList.Add(tampballon);
 
@@ -172,9 +172,9 @@ public class GamePoolManager : MonoBehaviour
         {
             GameObject tampballon = GameObject.Instantiate(BaloonPrefab[3]) as GameObject;
             tampballon.GetComponent<Renderer>().material.mainTexture = PowerStoneTex;
-            Vector2 _s = new Vector2(PowerStoneTex.width, PowerStoneTex.height);
+            Vector2 size = new Vector2(PowerStoneTex.width, PowerStoneTex.height);
             Vector3 _scale = tampballon.transform.localScale;
-            _scale.x = (_s.x / _s.y) * _scale.y;
+            _scale.x = (size.x / size.y) * _scale.y;
             tampballon.transform.localScale = _scale;
             PowerStoneFreeList.Add(tampballon);
 
@@ -319,30 +319,30 @@ public class GamePoolManager : MonoBehaviour
     {
         while (true)
         {
-            int rndomno = Random.Range(0, FreeList.Count - 1);
-            g1 = FreeList[rndomno];
-            FreeList.RemoveAt(rndomno);
-            UseList.Add(g1);
-            g1.SetActive(true);
-            g1.GetComponent<Ballon>().MyPoint = 10;
+            int randomIndex = Random.Range(0, FreeList.Count - 1);
+            spawnedBalloon = FreeList[randomIndex];
+            FreeList.RemoveAt(randomIndex);
+            UseList.Add(spawnedBalloon);
+            spawnedBalloon.SetActive(true);
+            spawnedBalloon.GetComponent<Ballon>().MyPoint = 10;
             int spwanpoint = Random.Range(0, 3);
             if (spwanpoint == 0)
             {
-                g1.transform.position = SpwanPoint1.position;
-                StartCoroutine(MoveObject(g1, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint1.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 1)
             {
-                g1.transform.position = SpwanPoint2.position;
-                StartCoroutine(MoveObject(g1, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint2.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 2)
             {
-                g1.transform.position = SpwanPoint3.position;
-                StartCoroutine(MoveObject(g1, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint3.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
             }
-            g1.GetComponent<Renderer>().enabled = true;
-            g1.GetComponent<BoxCollider2D>().enabled = true;
+            spawnedBalloon.GetComponent<Renderer>().enabled = true;
+            spawnedBalloon.GetComponent<BoxCollider2D>().enabled = true;
             yield return new WaitForSeconds(1.2f);
             
         }
@@ -355,30 +355,30 @@ public class GamePoolManager : MonoBehaviour
         {
             BalllonCountertx1.text = (LevelBallonLimit - i).ToString();
             BalllonCountertx2.text = (LevelBallonLimit - i).ToString();
-            int rndomno = Random.Range(0, FreeList.Count - 1);
-            g1 = FreeList[rndomno];
-            FreeList.RemoveAt(rndomno);
-            UseList.Add(g1);
-            g1.SetActive(true);
-            g1.GetComponent<Ballon>().MyPoint = 10;
+            int randomIndex = Random.Range(0, FreeList.Count - 1);
+            spawnedBalloon = FreeList[randomIndex];
+            FreeList.RemoveAt(randomIndex);
+            UseList.Add(spawnedBalloon);
+            spawnedBalloon.SetActive(true);
+            spawnedBalloon.GetComponent<Ballon>().MyPoint = 10;
             int spwanpoint = Random.Range(0, 3);
             if (spwanpoint == 0)
             {
-                g1.transform.position = SpwanPoint1.position;
-                StartCoroutine(MoveObject(g1, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint1.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 1)
             {
-                g1.transform.position = SpwanPoint2.position;
-                StartCoroutine(MoveObject(g1, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint2.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 2)
             {
-                g1.transform.position = SpwanPoint3.position;
-                StartCoroutine(MoveObject(g1, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint3.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
             }
-            g1.GetComponent<Renderer>().enabled = true;
-            g1.GetComponent<BoxCollider2D>().enabled = true;
+            spawnedBalloon.GetComponent<Renderer>().enabled = true;
+            spawnedBalloon.GetComponent<BoxCollider2D>().enabled = true;
             yield return new WaitForSeconds(LevelSpeed);
         }
         BalllonCountertx1.text = "0";
@@ -403,44 +403,44 @@ public class GamePoolManager : MonoBehaviour
             if (i % 13 == 0 && i != 0)
             {
 
-                int rndomnos = Random.Range(0, PowerBallonFreeList.Count - 1);
-                g1 = PowerBallonFreeList[rndomnos];
-                PowerBallonFreeList.RemoveAt(rndomnos);
-                PowerBallonUseList.Add(g1);
-                g1.SetActive(true);
-                g1.GetComponent<Ballon>().MyPoint = 50;
-                g1.GetComponent<Ballon>().IsPowerBallon = true;
+                int randomIndex = Random.Range(0, PowerBallonFreeList.Count - 1);
+                spawnedBalloon = PowerBallonFreeList[randomIndex];
+                PowerBallonFreeList.RemoveAt(randomIndex);
+                PowerBallonUseList.Add(spawnedBalloon);
+                spawnedBalloon.SetActive(true);
+                spawnedBalloon.GetComponent<Ballon>().MyPoint = 50;
+                spawnedBalloon.GetComponent<Ballon>().IsPowerBallon = true;
             }
             else
             {
-                int rndomno = Random.Range(0, FreeList.Count - 1);
-                g1 = FreeList[rndomno];
-                FreeList.RemoveAt(rndomno);
-                UseList.Add(g1);
-                g1.SetActive(true);
-                g1.GetComponent<Ballon>().MyPoint = 10;
+                int randomIndex = Random.Range(0, FreeList.Count - 1);
+                spawnedBalloon = FreeList[randomIndex];
+                FreeList.RemoveAt(randomIndex);
+                UseList.Add(spawnedBalloon);
+                spawnedBalloon.SetActive(true);
+                spawnedBalloon.GetComponent<Ballon>().MyPoint = 10;
             }
 
 
             int spwanpoint =Random.Range(0, 3);
                 if (spwanpoint == 0)
                 {
-                    g1.transform.position = SpwanPoint1.position;
-                    StartCoroutine(MoveObject(g1,EndPoint1.transform.position,Random.Range(3.0f,5.0f)));
+                    spawnedBalloon.transform.position = SpwanPoint1.position;
+                    StartCoroutine(MoveObject(spawnedBalloon,EndPoint1.transform.position,Random.Range(3.0f,5.0f)));
                 }
                 else if (spwanpoint == 1)
                 {
-                    g1.transform.position = SpwanPoint2.position;
-                    StartCoroutine(MoveObject(g1, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
+                    spawnedBalloon.transform.position = SpwanPoint2.position;
+                    StartCoroutine(MoveObject(spawnedBalloon, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
                 }
                 else if (spwanpoint == 2)
                 {
-                    g1.transform.position = SpwanPoint3.position;
-                    StartCoroutine(MoveObject(g1, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
+                    spawnedBalloon.transform.position = SpwanPoint3.position;
+                    StartCoroutine(MoveObject(spawnedBalloon, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
                 }
             
-			g1.GetComponent<Renderer> ().enabled = true;
-			g1.GetComponent<BoxCollider2D> ().enabled = true;
+			spawnedBalloon.GetComponent<Renderer> ().enabled = true;
+			spawnedBalloon.GetComponent<BoxCollider2D> ().enabled = true;
             yield return  new WaitForSeconds(LevelSpeed);
 
 
@@ -479,55 +479,55 @@ public class GamePoolManager : MonoBehaviour
             {
                 if (i % 14 == 0)
                 {
-                    int rndomnos = Random.Range(0, PowerBallonFreeList.Count - 1);
-                    g1 = PowerBallonFreeList[rndomnos];
-                    PowerBallonFreeList.RemoveAt(rndomnos);
-                    PowerBallonUseList.Add(g1);
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 50;
-                    g1.GetComponent<Ballon>().IsPowerBallon = true;
+                    int randomIndex = Random.Range(0, PowerBallonFreeList.Count - 1);
+                    spawnedBalloon = PowerBallonFreeList[randomIndex];
+                    PowerBallonFreeList.RemoveAt(randomIndex);
+                    PowerBallonUseList.Add(spawnedBalloon);
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 50;
+                    spawnedBalloon.GetComponent<Ballon>().IsPowerBallon = true;
                 }
                 else
                 {
 
-                    int rndomno = Random.Range(0, BombFreeList.Count - 1);
-                    g1 = BombFreeList[rndomno];
-                    BombFreeList.RemoveAt(rndomno);
-                    BombUseList.Add(g1);
-                    g1.GetComponent<Ballon>().IsBomb = true;
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 0;
+                    int randomIndex = Random.Range(0, BombFreeList.Count - 1);
+                    spawnedBalloon = BombFreeList[randomIndex];
+                    BombFreeList.RemoveAt(randomIndex);
+                    BombUseList.Add(spawnedBalloon);
+                    spawnedBalloon.GetComponent<Ballon>().IsBomb = true;
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 0;
                 }
             }
             else
             {
-                int rndomno = Random.Range(0, FreeList.Count - 1);
-                g1 = FreeList[rndomno];
-                FreeList.RemoveAt(rndomno);
-                UseList.Add(g1);
-                g1.SetActive(true);
-                g1.GetComponent<Ballon>().MyPoint = 10;
+                int randomIndex = Random.Range(0, FreeList.Count - 1);
+                spawnedBalloon = FreeList[randomIndex];
+                FreeList.RemoveAt(randomIndex);
+                UseList.Add(spawnedBalloon);
+                spawnedBalloon.SetActive(true);
+                spawnedBalloon.GetComponent<Ballon>().MyPoint = 10;
             }
 
             int spwanpoint = Random.Range(0, 3);
             if (spwanpoint == 0)
             {
-                g1.transform.position = SpwanPoint1.position;
-                StartCoroutine(MoveObject(g1, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint1.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 1)
             {
-                g1.transform.position = SpwanPoint2.position;
-                StartCoroutine(MoveObject(g1, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint2.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 2)
             {
-                g1.transform.position = SpwanPoint3.position;
-                StartCoroutine(MoveObject(g1, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint3.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
             }
 
-            g1.GetComponent<Renderer>().enabled = true;
-            g1.GetComponent<BoxCollider2D>().enabled = true;
+            spawnedBalloon.GetComponent<Renderer>().enabled = true;
+            spawnedBalloon.GetComponent<BoxCollider2D>().enabled = true;
             yield return new WaitForSeconds(LevelSpeed);
 
         }
@@ -560,35 +560,35 @@ public class GamePoolManager : MonoBehaviour
             {
                 if(i == 6 || i % 18 == 0 || i % 30 == 0)
                 {
-                    int rndomnos = Random.Range(0, PowerBallonFreeList.Count - 1);
-                    g1 = PowerBallonFreeList[rndomnos];
-                    PowerBallonFreeList.RemoveAt(rndomnos);
-                    PowerBallonUseList.Add(g1);
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 50;
-                    g1.GetComponent<Ballon>().IsPowerBallon = true;
+                    int randomIndex = Random.Range(0, PowerBallonFreeList.Count - 1);
+                    spawnedBalloon = PowerBallonFreeList[randomIndex];
+                    PowerBallonFreeList.RemoveAt(randomIndex);
+                    PowerBallonUseList.Add(spawnedBalloon);
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 50;
+                    spawnedBalloon.GetComponent<Ballon>().IsPowerBallon = true;
                 }
                 else if (i % 12 == 0 || i % 24 == 0 || i % 36 == 0 || i % 42 == 0)
                 {
-                    int rndomno = Random.Range(0, BombFreeList.Count - 1);
+                    int randomIndex = Random.Range(0, BombFreeList.Count - 1);
 
-                    g1 = BombFreeList[rndomno];
-                    BombFreeList.RemoveAt(rndomno);
-                    BombUseList.Add(g1);
-                    g1.GetComponent<Ballon>().IsBomb = true;
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 0;
+                    spawnedBalloon = BombFreeList[randomIndex];
+                    BombFreeList.RemoveAt(randomIndex);
+                    BombUseList.Add(spawnedBalloon);
+                    spawnedBalloon.GetComponent<Ballon>().IsBomb = true;
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 0;
                 }       
                 
             }
             else
             {
-                int rndomno = Random.Range(0, FreeList.Count - 1);
-                g1 = FreeList[rndomno];
-                FreeList.RemoveAt(rndomno);
-                UseList.Add(g1);
-                g1.SetActive(true);
-                g1.GetComponent<Ballon>().MyPoint = 10;
+                int randomIndex = Random.Range(0, FreeList.Count - 1);
+                spawnedBalloon = FreeList[randomIndex];
+                FreeList.RemoveAt(randomIndex);
+                UseList.Add(spawnedBalloon);
+                spawnedBalloon.SetActive(true);
+                spawnedBalloon.GetComponent<Ballon>().MyPoint = 10;
             }
 
 
@@ -596,22 +596,22 @@ public class GamePoolManager : MonoBehaviour
             int spwanpoint = Random.Range(0, 3);
             if (spwanpoint == 0)
             {
-                g1.transform.position = SpwanPoint1.position;
-                StartCoroutine(MoveObject(g1, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint1.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 1)
             {
-                g1.transform.position = SpwanPoint2.position;
-                StartCoroutine(MoveObject(g1, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint2.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 2)
             {
-                g1.transform.position = SpwanPoint3.position;
-                StartCoroutine(MoveObject(g1, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint3.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
             }
 
-            g1.GetComponent<Renderer>().enabled = true;
-            g1.GetComponent<BoxCollider2D>().enabled = true;
+            spawnedBalloon.GetComponent<Renderer>().enabled = true;
+            spawnedBalloon.GetComponent<BoxCollider2D>().enabled = true;
             yield return new WaitForSeconds(LevelSpeed);
 
         }
@@ -646,23 +646,23 @@ public class GamePoolManager : MonoBehaviour
             {
                 if (i % 9 == 0 || i % 18 == 0 || i % 27 == 0 || i % 36 == 0 || i % 45 == 0)
                 {
-                    int rndomnos = Random.Range(0, PowerBallonFreeList.Count - 1);
-                    g1 = PowerBallonFreeList[rndomnos];
-                    PowerBallonFreeList.RemoveAt(rndomnos);
-                    PowerBallonUseList.Add(g1);
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 50;
-                    g1.GetComponent<Ballon>().IsPowerBallon = true;
+                    int randomIndex = Random.Range(0, PowerBallonFreeList.Count - 1);
+                    spawnedBalloon = PowerBallonFreeList[randomIndex];
+                    PowerBallonFreeList.RemoveAt(randomIndex);
+                    PowerBallonUseList.Add(spawnedBalloon);
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 50;
+                    spawnedBalloon.GetComponent<Ballon>().IsPowerBallon = true;
                 }
                 else if (i % 7 == 0 || i % 14 == 0 || i % 21 == 0 || i % 28 == 0 || i % 35 == 0)
                 {
-                    int rndomno = Random.Range(0, BombFreeList.Count - 1);
-                    g1 = BombFreeList[rndomno];
-                    BombFreeList.RemoveAt(rndomno);
-                    BombUseList.Add(g1);
-                    g1.GetComponent<Ballon>().IsBomb = true;
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 0;
+                    int randomIndex = Random.Range(0, BombFreeList.Count - 1);
+                    spawnedBalloon = BombFreeList[randomIndex];
+                    BombFreeList.RemoveAt(randomIndex);
+                    BombUseList.Add(spawnedBalloon);
+                    spawnedBalloon.GetComponent<Ballon>().IsBomb = true;
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 0;
                 }
 
 
@@ -671,35 +671,35 @@ public class GamePoolManager : MonoBehaviour
             }
             else
             {
-                int rndomno = Random.Range(0, FreeList.Count - 1);
-                g1 = FreeList[rndomno];
-                FreeList.RemoveAt(rndomno);
+                int randomIndex = Random.Range(0, FreeList.Count - 1);
+                spawnedBalloon = FreeList[randomIndex];
+                FreeList.RemoveAt(randomIndex);
 
-                UseList.Add(g1);
-                g1.SetActive(true);
-                g1.GetComponent<Ballon>().MyPoint = 10;
+                UseList.Add(spawnedBalloon);
+                spawnedBalloon.SetActive(true);
+                spawnedBalloon.GetComponent<Ballon>().MyPoint = 10;
             }
 
 
             int spwanpoint = Random.Range(0, 3);
             if (spwanpoint == 0)
             {
-                g1.transform.position = SpwanPoint1.position;
-                StartCoroutine(MoveObject(g1, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint1.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint1.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 1)
             {
-                g1.transform.position = SpwanPoint2.position;
-                StartCoroutine(MoveObject(g1, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint2.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint2.transform.position, Random.Range(3.0f, 5.0f)));
             }
             else if (spwanpoint == 2)
             {
-                g1.transform.position = SpwanPoint3.position;
-                StartCoroutine(MoveObject(g1, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
+                spawnedBalloon.transform.position = SpwanPoint3.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint3.transform.position, Random.Range(3.0f, 5.0f)));
             }
 
-            g1.GetComponent<Renderer>().enabled = true;
-            g1.GetComponent<BoxCollider2D>().enabled = true;
+            spawnedBalloon.GetComponent<Renderer>().enabled = true;
+            spawnedBalloon.GetComponent<BoxCollider2D>().enabled = true;
             yield return new WaitForSeconds(LevelSpeed);
 
         }
@@ -728,36 +728,36 @@ public class GamePoolManager : MonoBehaviour
 
                 if (i == 6 || i % 18 == 0 || i % 30 == 0)
                 {
-                    int rndomnos = Random.Range(0, PowerBallonFreeList.Count - 1);
-                    g1 = PowerBallonFreeList[rndomnos];
-                    PowerBallonFreeList.RemoveAt(rndomnos);
-                    PowerBallonUseList.Add(g1);
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 50;
-                    g1.GetComponent<Ballon>().IsPowerBallon = true;
+                    int randomIndex = Random.Range(0, PowerBallonFreeList.Count - 1);
+                    spawnedBalloon = PowerBallonFreeList[randomIndex];
+                    PowerBallonFreeList.RemoveAt(randomIndex);
+                    PowerBallonUseList.Add(spawnedBalloon);
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 50;
+                    spawnedBalloon.GetComponent<Ballon>().IsPowerBallon = true;
                 }
                 else if (i % 12 == 0 || i % 24 == 0 || i % 36 == 0 || i % 42 == 0)
                 {
-                    int rndomno = Random.Range(0, BombFreeList.Count - 1);
+                    int randomIndex = Random.Range(0, BombFreeList.Count - 1);
 
-                    g1 = BombFreeList[rndomno];
-                    BombFreeList.RemoveAt(rndomno);
-                    BombUseList.Add(g1);
-                    g1.GetComponent<Ballon>().IsBomb = true;
-                    g1.SetActive(true);
-                    g1.GetComponent<Ballon>().MyPoint = 0;
+                    spawnedBalloon = BombFreeList[randomIndex];
+                    BombFreeList.RemoveAt(randomIndex);
+                    BombUseList.Add(spawnedBalloon);
+                    spawnedBalloon.GetComponent<Ballon>().IsBomb = true;
+                    spawnedBalloon.SetActive(true);
+                    spawnedBalloon.GetComponent<Ballon>().MyPoint = 0;
                 }
 
             }
             else
             {
-                int rndomno = Random.Range(0, FreeList.Count - 1);
-                g1 = FreeList[rndomno];
-                FreeList.RemoveAt(rndomno);
+                int randomIndex = Random.Range(0, FreeList.Count - 1);
+                spawnedBalloon = FreeList[randomIndex];
+                FreeList.RemoveAt(randomIndex);
 
-                UseList.Add(g1);
-                g1.SetActive(true);
-                g1.GetComponent<Ballon>().MyPoint = 10;
+                UseList.Add(spawnedBalloon);
+                spawnedBalloon.SetActive(true);
+                spawnedBalloon.GetComponent<Ballon>().MyPoint = 10;
             }
 
 
@@ -765,22 +765,22 @@ public class GamePoolManager : MonoBehaviour
             int spwanpoint = Random.Range(0, 3);
             if (spwanpoint == 0)
             {
-                g1.transform.position = SpwanPoint1.position;
-                StartCoroutine(MoveObject(g1, EndPoint1.transform.position, Random.Range(2.5f, 4.5f)));
+                spawnedBalloon.transform.position = SpwanPoint1.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint1.transform.position, Random.Range(2.5f, 4.5f)));
             }
             else if (spwanpoint == 1)
             {
-                g1.transform.position = SpwanPoint2.position;
-                StartCoroutine(MoveObject(g1, EndPoint2.transform.position, Random.Range(2.5f, 4.5f)));
+                spawnedBalloon.transform.position = SpwanPoint2.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint2.transform.position, Random.Range(2.5f, 4.5f)));
             }
             else if (spwanpoint == 2)
             {
-                g1.transform.position = SpwanPoint3.position;
-                StartCoroutine(MoveObject(g1, EndPoint3.transform.position, Random.Range(2.5f, 4.5f)));
+                spawnedBalloon.transform.position = SpwanPoint3.position;
+                StartCoroutine(MoveObject(spawnedBalloon, EndPoint3.transform.position, Random.Range(2.5f, 4.5f)));
             }
 
-            g1.GetComponent<Renderer>().enabled = true;
-            g1.GetComponent<BoxCollider2D>().enabled = true;
+            spawnedBalloon.GetComponent<Renderer>().enabled = true;
+            spawnedBalloon.GetComponent<BoxCollider2D>().enabled = true;
             yield return new WaitForSeconds(LevelSpeed);
 
         }
@@ -798,38 +798,38 @@ public class GamePoolManager : MonoBehaviour
     }
 
 
-    IEnumerator MoveObject(GameObject tx, Vector3 EndPos, float duration,bool IsBomb =false)
+    IEnumerator MoveObject(GameObject balloon, Vector3 EndPos, float duration,bool IsBomb =false)
     {
-        float _Speed = (1 / duration);
+        float speed = (1 / duration);
         float i = 0.0f;
-        Vector3 StartPos = tx.transform.position;
+        Vector3 StartPos = balloon.transform.position;
         while (i < 1.0f)
         {
-            i += Time.deltaTime * _Speed;
-            tx.transform.position = Vector3.Lerp(StartPos, EndPos, i);
+            i += Time.deltaTime * speed;
+            balloon.transform.position = Vector3.Lerp(StartPos, EndPos, i);
             yield return null;
 
 
         }
-		if (tx.GetComponent<Ballon> ().IsBomb) {
-			BombUseList.Remove (tx);
-			BombFreeList.Add (tx);
-			tx.SetActive (false);
-		} else if (tx.GetComponent<Ballon> ().IsPowerBallon) {
-			PowerBallonUseList.Remove (tx);
-			PowerBallonFreeList.Add (tx);
-			tx.SetActive (false);
+		if (balloon.GetComponent<Ballon> ().IsBomb) {
+			BombUseList.Remove (balloon);
+			BombFreeList.Add (balloon);
+			balloon.SetActive (false);
+		} else if (balloon.GetComponent<Ballon> ().IsPowerBallon) {
+			PowerBallonUseList.Remove (balloon);
+			PowerBallonFreeList.Add (balloon);
+			balloon.SetActive (false);
 
-		} else if (tx.GetComponent<Ballon> ().IsPower) {
-			PowerStoneUseList.Remove (tx);
-			PowerStoneFreeList.Add (tx);
-			tx.SetActive (false);
+		} else if (balloon.GetComponent<Ballon> ().IsPower) {
+			PowerStoneUseList.Remove (balloon);
+			PowerStoneFreeList.Add (balloon);
+			balloon.SetActive (false);
 
 		} else {
-        UseList.Remove(tx);
-		FreeList.Add(tx);
+        UseList.Remove(balloon);
+		FreeList.Add(balloon);
 
-        tx.SetActive(false);
+        balloon.SetActive(false);
 		}
     }
 
@@ -1110,10 +1110,9 @@ public class GamePoolManager : MonoBehaviour
 
     public void PowerStoneEffect()
     {
-        Ballon[] TotalBalllon = FindObjectsOfType<Ballon>();
-        foreach(Ballon tx in TotalBalllon)
+        foreach(Ballon balloon in FindObjectsOfType<Ballon>())
         {
-            tx.PowerEffect();
+            balloon.PowerEffect();
         }
 
     }
