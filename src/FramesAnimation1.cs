@@ -137,7 +137,7 @@ public class FramesAnimation1 : MonoBehaviour {
 			RevertToInitialState();
 			// Per-frame delay is (1/24 × frame count) / AnimationSpeed; 10 frames at speed 5 gives
 			// about 0.083 s, so one pass takes about 0.83 s.
-			delayBetweenAnimation = (idealFrameRate * (float)textureArray.Length)/AnimationSpeed;
+			delayBetweenAnimation = (idealFrameRate * textureArray.Length)/AnimationSpeed;
 
 			currentAnimationState = AnimationState.PLAYING;
 			Invoke("AnimationProcess",delayBetweenAnimation);

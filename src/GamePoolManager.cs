@@ -112,7 +112,7 @@ public class GamePoolManager : MonoBehaviour
 	for(int k =0;k<4;k++){
 
 			for(int i=0;i<8;i++){
-				GameObject tampballon =GameObject.Instantiate(BaloonPrefab[k]) as GameObject;
+				GameObject tampballon =GameObject.Instantiate(BaloonPrefab[k]);
 				tampballon.GetComponent<Renderer>().material.mainTexture = TexBaloon[i];
 				Vector2 size  	= new Vector2 (TexBaloon[i].width, TexBaloon[i].height);
 				Vector3 _scale 	= tampballon.transform.localScale;
@@ -130,7 +130,7 @@ public class GamePoolManager : MonoBehaviour
 
                 if (i == 7)
                 {
-                    ParticleSystem tempparticle_1 = GameObject.Instantiate(BombParticle) as ParticleSystem;
+                    ParticleSystem tempparticle_1 = GameObject.Instantiate(BombParticle);
                     tampballon.GetComponent<Ballon>().Ps = tempparticle_1;
                     tempparticle_1.transform.parent = tampballon.transform;
                     tempparticle_1.transform.localPosition = Vector3.zero;
@@ -138,7 +138,7 @@ public class GamePoolManager : MonoBehaviour
                 }
                 else
                 {
-                    ParticleSystem tempparticle = GameObject.Instantiate(BallonParticle) as ParticleSystem;
+                    ParticleSystem tempparticle = GameObject.Instantiate(BallonParticle);
                     tampballon.GetComponent<Ballon>().Ps = tempparticle;
                     tempparticle.gameObject.GetComponent<Renderer>().material.mainTexture = ParticalTexture[i];
                     tempparticle.transform.parent = tampballon.transform;
@@ -150,7 +150,7 @@ public class GamePoolManager : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            GameObject tampballon = GameObject.Instantiate(BaloonPrefab[0]) as GameObject;
+            GameObject tampballon = GameObject.Instantiate(BaloonPrefab[0]);
             tampballon.GetComponent<Renderer>().material.mainTexture = PowerBallon;
             Vector2 size = new Vector2(PowerBallon.width, PowerBallon.height);
             Vector3 _scale = tampballon.transform.localScale;
@@ -161,7 +161,7 @@ public class GamePoolManager : MonoBehaviour
             tampballon.transform.parent = Baloonparent;
             tampballon.SetActive(false);
             tampballon.transform.localPosition = new Vector3(0, -10, 0);
-            ParticleSystem tempparticle = GameObject.Instantiate(BallonParticle) as ParticleSystem;
+            ParticleSystem tempparticle = GameObject.Instantiate(BallonParticle);
             tampballon.GetComponent<Ballon>().Ps = tempparticle;
             tempparticle.gameObject.GetComponent<Renderer>().material.mainTexture = ParticalTexture[0];
             tempparticle.transform.parent = tampballon.transform;
@@ -170,7 +170,7 @@ public class GamePoolManager : MonoBehaviour
 
         for (int i = 0; i < 4; i++)
         {
-            GameObject tampballon = GameObject.Instantiate(BaloonPrefab[3]) as GameObject;
+            GameObject tampballon = GameObject.Instantiate(BaloonPrefab[3]);
             tampballon.GetComponent<Renderer>().material.mainTexture = PowerStoneTex;
             Vector2 size = new Vector2(PowerStoneTex.width, PowerStoneTex.height);
             Vector3 _scale = tampballon.transform.localScale;
@@ -181,7 +181,7 @@ public class GamePoolManager : MonoBehaviour
             tampballon.transform.parent = Baloonparent;
             tampballon.SetActive(false);
             tampballon.transform.localPosition = new Vector3(0, -10, 0);
-            ParticleSystem tempparticle = GameObject.Instantiate(BallonParticle) as ParticleSystem;
+            ParticleSystem tempparticle = GameObject.Instantiate(BallonParticle);
             tampballon.GetComponent<Ballon>().Ps = tempparticle;
             tempparticle.gameObject.GetComponent<Renderer>().material.mainTexture = ParticalTexture[0];
             tempparticle.transform.parent = tampballon.transform;

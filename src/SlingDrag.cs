@@ -50,7 +50,7 @@ public class SlingDrag : MonoBehaviour
 				defaultpos = transform.position;
 				//Making free pool of stone
 				for (int i=0; i<45; i++) {
-						GameObject Obj = Instantiate (prefab, transform.position, Quaternion.identity)as GameObject;
+						GameObject Obj = Instantiate (prefab, transform.position, Quaternion.identity);
 						Obj.GetComponent<Rigidbody> ().isKinematic = false;
 						Obj.SetActive (false);
 						Freelist.Add (Obj);
