@@ -219,7 +219,7 @@ public class GamePoolManager : MonoBehaviour
 
 
             Debug.Log(ClockManager.instance.minuteTransform.localRotation.z);
-            ClockManager.instance.minuteTransform.localRotation = Quaternion.Euler(0f, 0f, ( 6f * -(float)Clocktime));
+            ClockManager.instance.minuteTransform.localRotation = Quaternion.Euler(0f, 0f, ClockManager.instance.degreesInMinute * -Clocktime);
            
 
             yield return new WaitForSeconds(1f);
