@@ -20,7 +20,7 @@ public class LocalNotifications : MonoBehaviour {
 		// Clears earlier ones so only this notification stays scheduled.
 		SA.Common.Pattern.Singleton<UM_NotificationController>.Instance.CancelAllLocalNotifications ();
 
-		var id = SA.Common.Pattern.Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification(Title, Message, fireTime);
+		SA.Common.Pattern.Singleton<UM_NotificationController>.Instance.ScheduleLocalNotification(Title, Message, fireTime);
 
 	}
 }

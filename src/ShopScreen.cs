@@ -163,9 +163,9 @@ public class ShopScreen : MonoBehaviour {
 		// balance check.
 		_crystals -= 10;
 		PlayerPrefs.SetInt("TotalCrystal",_crystals);
-		int i = PlayerPrefs.GetInt("PowerStones",0);
-		i++;
-		PlayerPrefs.SetInt("PowerStones",i);
+		int powerStones = PlayerPrefs.GetInt("PowerStones",0);
+		powerStones++;
+		PlayerPrefs.SetInt("PowerStones",powerStones);
 		PlayerPrefs.Save();
 		// checkForLock reloads the cached totals from prefs and refreshes the buttons at once,
 		// so a second tap cannot spend a balance that is already gone.

@@ -96,7 +96,6 @@ public class SlingDrag : MonoBehaviour
 						float Distance = Dir.magnitude;
 						//Minimum power constraint
 						if (Distance > 3.5f) {
-								Quaternion rotation = Quaternion.Euler (Dir);
 								// Throws if Freelist is empty.
 								GameObject Stone = Freelist [0];
 								Freelist.RemoveAt (0);
@@ -167,8 +166,7 @@ public class SlingDrag : MonoBehaviour
 	
 		Vector2 Distance (Vector3 StartPos, Vector3 Endpos)
 		{
-				Vector2 Pos = new Vector2 (StartPos.x, StartPos.y) - new Vector2 (Endpos.x, Endpos.y);
-				return Pos;
+				return new Vector2 (StartPos.x, StartPos.y) - new Vector2 (Endpos.x, Endpos.y);
 		}
 		//When Stone hit obstacle og Gunner backing it to free list
 		public void BackToPool (GameObject obj)

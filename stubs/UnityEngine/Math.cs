@@ -49,8 +49,6 @@ namespace UnityEngine
 			}
 			return About (y, 1) * About (x, 0) * About (z, 2);
 		}
-
-		public static Quaternion Euler (Vector3 euler) => Euler (euler.x, euler.y, euler.z);
 	}
 
 	public struct Rect
