@@ -174,7 +174,7 @@ public class SlingDrag : MonoBehaviour
 				Debug.Log ("Call");
 				Uselist.Remove (obj);
 				obj.SetActive (false);
-				obj.GetComponent<Rigidbody> ().velocity = new Vector3 (0, 0, 0);
+				obj.GetComponent<Rigidbody> ().velocity = Vector3.zero;
 				obj.GetComponent<Rigidbody> ().isKinematic = true;
 				obj.transform.position = transform.position;
 				Freelist.Add (obj);
