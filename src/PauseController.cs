@@ -11,8 +11,8 @@ public class PauseController : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		// Only the first instance sets Instance, and the static reference keeps pointing at the
-		// old object after a reload.
+		// Only the first instance sets Instance; after a reload the old one is destroyed and counts
+		// as null, so the new one takes its place.
 		if(Instance == null)
 		{
 			Instance = this;

@@ -310,7 +310,7 @@ namespace UnityEngine
 
 		// ---- the frame ----
 
-		/// <summary>One frame; input is the host's input of this frame (step 2).</summary>
+		/// <summary>One frame; input is the host's input of this frame, given after physics and before Start and Update.</summary>
 		public static void Frame (Action input = null)
 		{
 			frameCount++;
