@@ -115,7 +115,7 @@ public class FramesAnimation1 : MonoBehaviour {
 			indexOfTexture = 0;
 			if (doLoopAnimation) {
 				// A new loop waits the frame delay plus delayBetweenLoop before frame 0.
-				Invoke ("AnimationProcess", (delayBetweenAnimation + (delayBetweenLoop)));
+				Invoke ("AnimationProcess", delayBetweenAnimation + delayBetweenLoop);
 			} else {
 				gameObject.SetActive (false);
 			}
