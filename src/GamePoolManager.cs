@@ -800,7 +800,7 @@ public class GamePoolManager : MonoBehaviour
 
     IEnumerator MoveObject(GameObject balloon, Vector3 EndPos, float duration,bool IsBomb =false)
     {
-        float speed = (1 / duration);
+        float speed = 1 / duration;
         float i = 0.0f;
         Vector3 StartPos = balloon.transform.position;
         while (i < 1.0f)
